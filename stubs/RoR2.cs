@@ -84,7 +84,7 @@ namespace RoR2
         public bool isCrit, HitEffectNormal, smartCollision;
         public LayerMask stopperMask;
 
-        public enum FalloffModel { None, DefaultBullet }
+        public enum FalloffModel { DefaultBullet }
 
         public void Fire() => fired.Add(this);
     }
