@@ -35,7 +35,7 @@ foreach (SurvivorDef survivor in SurvivorAPI.SurvivorDefinitions)
         Console.WriteLine($"\n{skill.skillNameToken} ({skill.skillName}, {skill.activationState.stateType}): back to main after {ticks} ticks ({ticks * Time.fixedDeltaTime:0.00} s)");
         foreach (BulletAttack attack in BulletAttack.fired)
         {
-            Console.WriteLine($"  fired {attack.bulletCount} bullet(s), damage {attack.damage}, spread {attack.minSpread} to {attack.maxSpread}, range {attack.maxDistance}, crit {attack.isCrit}");
+            Console.WriteLine($"  fired {attack.bulletCount} bullet(s), damage {attack.damage}, spread {attack.minSpread} to {attack.maxSpread}, range {attack.maxDistance}, aim ({attack.aimVector.x}, {attack.aimVector.y}, {attack.aimVector.z}), crit {attack.isCrit}");
         }
     }
 }

@@ -79,6 +79,7 @@ public class ManiacTests
         BulletAttack attack = Assert.Single(BulletAttack.fired);
         Assert.Equal((bulletCount, damage, range), (attack.bulletCount, attack.damage, attack.maxDistance));
         Assert.Same(maniac, attack.owner);
+        Assert.Equal(new Vector3(0f, 0f, 1f), attack.aimVector); // the stand-in's aim ray points along z from the origin
         Assert.InRange(ticks * Time.fixedDeltaTime, duration - 0.001f, duration + Time.fixedDeltaTime);
     }
 

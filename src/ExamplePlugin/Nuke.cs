@@ -35,7 +35,7 @@ namespace nukem.EntityStates
                     owner = base.gameObject,
                     weapon = base.gameObject,
                     origin = aimRay.origin,
-                    aimVector = aimRay.origin,
+                    aimVector = aimRay.direction,
                     minSpread = 500f,
                     maxSpread = base.characterBody.spreadBloomAngle,
                     bulletCount = 150U,
