@@ -128,28 +128,28 @@ namespace Maniac
 
         public void Skills()
         {
-            SkillDef ogpassiveSkill = ScriptableObject.CreateInstance<SkillDef>();
-            ogpassiveSkill.activationState = new SerializableEntityStateType(typeof(HeatRay.EntityStates.Gazling));
-            ogpassiveSkill.activationStateMachineName = "Weapon";
-            ogpassiveSkill.baseMaxStock = 1;
-            ogpassiveSkill.baseRechargeInterval = 0f;
-            ogpassiveSkill.beginSkillCooldownOnSkillEnd = true;
-            ogpassiveSkill.canceledFromSprinting = false;
-            ogpassiveSkill.fullRestockOnAssign = true;
-            ogpassiveSkill.interruptPriority = InterruptPriority.Any;
-            ogpassiveSkill.isBullets = true;
-            ogpassiveSkill.isCombatSkill = false;
-            ogpassiveSkill.mustKeyPress = false;
-            ogpassiveSkill.noSprint = true;
-            ogpassiveSkill.rechargeStock = 1;
-            ogpassiveSkill.requiredStock = 1;
-            ogpassiveSkill.shootDelay = 0.1f;
-            ogpassiveSkill.stockToConsume = 1;
-            ogpassiveSkill.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/MageBody").GetComponents<GenericSkill>()[3].skillFamily.defaultSkillDef.icon;
-            ogpassiveSkill.skillDescriptionToken = "Shots beams of heat";
-            ogpassiveSkill.skillName = "heating";
-            ogpassiveSkill.skillNameToken = "Heatray";
-            LoadoutAPI.AddSkillDef(ogpassiveSkill);
+            SkillDef primarySkillDef = ScriptableObject.CreateInstance<SkillDef>();
+            primarySkillDef.activationState = new SerializableEntityStateType(typeof(HeatRay.EntityStates.Gazling));
+            primarySkillDef.activationStateMachineName = "Weapon";
+            primarySkillDef.baseMaxStock = 1;
+            primarySkillDef.baseRechargeInterval = 0f;
+            primarySkillDef.beginSkillCooldownOnSkillEnd = true;
+            primarySkillDef.canceledFromSprinting = false;
+            primarySkillDef.fullRestockOnAssign = true;
+            primarySkillDef.interruptPriority = InterruptPriority.Any;
+            primarySkillDef.isBullets = true;
+            primarySkillDef.isCombatSkill = false;
+            primarySkillDef.mustKeyPress = false;
+            primarySkillDef.noSprint = true;
+            primarySkillDef.rechargeStock = 1;
+            primarySkillDef.requiredStock = 1;
+            primarySkillDef.shootDelay = 0.1f;
+            primarySkillDef.stockToConsume = 1;
+            primarySkillDef.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/MageBody").GetComponents<GenericSkill>()[3].skillFamily.defaultSkillDef.icon;
+            primarySkillDef.skillDescriptionToken = "Shots beams of heat";
+            primarySkillDef.skillName = "heating";
+            primarySkillDef.skillNameToken = "Heatray";
+            LoadoutAPI.AddSkillDef(primarySkillDef);
 
             //The gameobject of the prefab you're adding this component to.
             GameObject characterPrefab = ManiacBody;
@@ -161,109 +161,109 @@ namespace Maniac
             SkillFamily primaryFamily = skillLocator.primary.skillFamily;
             primaryFamily.variants[0] = new SkillFamily.Variant
             {
-                skillDef = ogpassiveSkill,
+                skillDef = primarySkillDef,
                 unlockableName = "",
-                viewableNode = new ViewablesCatalog.Node(ogpassiveSkill.skillNameToken, false, null)
+                viewableNode = new ViewablesCatalog.Node(primarySkillDef.skillNameToken, false, null)
             };
 
             //SkillSlot.Secondary
-            SkillDef ogpassiveSkill2 = ScriptableObject.CreateInstance<SkillDef>();
-            ogpassiveSkill2.activationState = new SerializableEntityStateType(typeof(Miniguns.EntityStates.minigun));
-            ogpassiveSkill2.activationStateMachineName = "Weapon";
-            ogpassiveSkill2.baseMaxStock = 1;
-            ogpassiveSkill2.baseRechargeInterval = 4f;
-            ogpassiveSkill2.beginSkillCooldownOnSkillEnd = true;
-            ogpassiveSkill2.canceledFromSprinting = false;
-            ogpassiveSkill2.fullRestockOnAssign = true;
-            ogpassiveSkill2.interruptPriority = InterruptPriority.Any;
-            ogpassiveSkill2.isBullets = true;
-            ogpassiveSkill2.isCombatSkill = false;
-            ogpassiveSkill2.mustKeyPress = false;
-            ogpassiveSkill2.noSprint = true;
-            ogpassiveSkill2.rechargeStock = 1;
-            ogpassiveSkill2.requiredStock = 1;
-            ogpassiveSkill2.shootDelay = 0.1f;
-            ogpassiveSkill2.stockToConsume = 1;
-            ogpassiveSkill2.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/EngiBody").GetComponents<GenericSkill>()[0].skillFamily.defaultSkillDef.icon;
-            ogpassiveSkill2.skillDescriptionToken = "launchs a barrage of bombs at enemys";
-            ogpassiveSkill2.skillName = "kaboom";
-            ogpassiveSkill2.skillNameToken = "Bomb Barrage";
-            LoadoutAPI.AddSkillDef(ogpassiveSkill2);
+            SkillDef secondarySkillDef = ScriptableObject.CreateInstance<SkillDef>();
+            secondarySkillDef.activationState = new SerializableEntityStateType(typeof(Miniguns.EntityStates.minigun));
+            secondarySkillDef.activationStateMachineName = "Weapon";
+            secondarySkillDef.baseMaxStock = 1;
+            secondarySkillDef.baseRechargeInterval = 4f;
+            secondarySkillDef.beginSkillCooldownOnSkillEnd = true;
+            secondarySkillDef.canceledFromSprinting = false;
+            secondarySkillDef.fullRestockOnAssign = true;
+            secondarySkillDef.interruptPriority = InterruptPriority.Any;
+            secondarySkillDef.isBullets = true;
+            secondarySkillDef.isCombatSkill = false;
+            secondarySkillDef.mustKeyPress = false;
+            secondarySkillDef.noSprint = true;
+            secondarySkillDef.rechargeStock = 1;
+            secondarySkillDef.requiredStock = 1;
+            secondarySkillDef.shootDelay = 0.1f;
+            secondarySkillDef.stockToConsume = 1;
+            secondarySkillDef.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/EngiBody").GetComponents<GenericSkill>()[0].skillFamily.defaultSkillDef.icon;
+            secondarySkillDef.skillDescriptionToken = "launchs a barrage of bombs at enemys";
+            secondarySkillDef.skillName = "kaboom";
+            secondarySkillDef.skillNameToken = "Bomb Barrage";
+            LoadoutAPI.AddSkillDef(secondarySkillDef);
 
             SkillFamily secondaryFamily = skillLocator.secondary.skillFamily;
             secondaryFamily.variants[0] = new SkillFamily.Variant
             {
-                skillDef = ogpassiveSkill2,
+                skillDef = secondarySkillDef,
                 unlockableName = "",
-                viewableNode = new ViewablesCatalog.Node(ogpassiveSkill2.skillNameToken, false, null)
+                viewableNode = new ViewablesCatalog.Node(secondarySkillDef.skillNameToken, false, null)
             };
 
 
 
             //SkillSlot.Utility
-            SkillDef ogpassiveSkill3 = ScriptableObject.CreateInstance<SkillDef>();
-            ogpassiveSkill3.activationState = new SerializableEntityStateType(typeof(EntityStates.Huntress.MiniBlinkState));
-            ogpassiveSkill3.activationStateMachineName = "Weapon";
-            ogpassiveSkill3.baseMaxStock = 1;
-            ogpassiveSkill3.baseRechargeInterval = 1f;
-            ogpassiveSkill3.beginSkillCooldownOnSkillEnd = true;
-            ogpassiveSkill3.canceledFromSprinting = false;
-            ogpassiveSkill3.fullRestockOnAssign = true;
-            ogpassiveSkill3.interruptPriority = InterruptPriority.Any;
-            ogpassiveSkill3.isBullets = true;
-            ogpassiveSkill3.isCombatSkill = false;
-            ogpassiveSkill3.mustKeyPress = false;
-            ogpassiveSkill3.noSprint = true;
-            ogpassiveSkill3.rechargeStock = 1;
-            ogpassiveSkill3.requiredStock = 1;
-            ogpassiveSkill3.shootDelay = 0.5f;
-            ogpassiveSkill3.stockToConsume = 1;
-            ogpassiveSkill3.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/HuntressBody").GetComponents<GenericSkill>()[2].skillFamily.defaultSkillDef.icon;
-            ogpassiveSkill3.skillDescriptionToken = "the maniac uses his shift drive to allow him to blink onward for short length";
-            ogpassiveSkill3.skillName = "shift";
-            ogpassiveSkill3.skillNameToken = "fuse shift";
-            LoadoutAPI.AddSkillDef(ogpassiveSkill3);
+            SkillDef utilitySkillDef = ScriptableObject.CreateInstance<SkillDef>();
+            utilitySkillDef.activationState = new SerializableEntityStateType(typeof(EntityStates.Huntress.MiniBlinkState));
+            utilitySkillDef.activationStateMachineName = "Weapon";
+            utilitySkillDef.baseMaxStock = 1;
+            utilitySkillDef.baseRechargeInterval = 1f;
+            utilitySkillDef.beginSkillCooldownOnSkillEnd = true;
+            utilitySkillDef.canceledFromSprinting = false;
+            utilitySkillDef.fullRestockOnAssign = true;
+            utilitySkillDef.interruptPriority = InterruptPriority.Any;
+            utilitySkillDef.isBullets = true;
+            utilitySkillDef.isCombatSkill = false;
+            utilitySkillDef.mustKeyPress = false;
+            utilitySkillDef.noSprint = true;
+            utilitySkillDef.rechargeStock = 1;
+            utilitySkillDef.requiredStock = 1;
+            utilitySkillDef.shootDelay = 0.5f;
+            utilitySkillDef.stockToConsume = 1;
+            utilitySkillDef.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/HuntressBody").GetComponents<GenericSkill>()[2].skillFamily.defaultSkillDef.icon;
+            utilitySkillDef.skillDescriptionToken = "the maniac uses his shift drive to allow him to blink onward for short length";
+            utilitySkillDef.skillName = "shift";
+            utilitySkillDef.skillNameToken = "fuse shift";
+            LoadoutAPI.AddSkillDef(utilitySkillDef);
 
             SkillFamily utilityFamily = skillLocator.utility.skillFamily;
             utilityFamily.variants[0] = new SkillFamily.Variant
             {
-                skillDef = ogpassiveSkill3,
+                skillDef = utilitySkillDef,
                 unlockableName = "",
-                viewableNode = new ViewablesCatalog.Node(ogpassiveSkill3.skillNameToken, false, null)
+                viewableNode = new ViewablesCatalog.Node(utilitySkillDef.skillNameToken, false, null)
             };
 
 
 
             //SkillSlot.Special
-            SkillDef ogpassiveSkill4 = ScriptableObject.CreateInstance<SkillDef>();
-            ogpassiveSkill4.activationState = new SerializableEntityStateType(typeof(nukem.EntityStates.NUKE));
-            ogpassiveSkill4.activationStateMachineName = "Weapon";
-            ogpassiveSkill4.baseMaxStock = 1;
-            ogpassiveSkill4.baseRechargeInterval = 13f;
-            ogpassiveSkill4.beginSkillCooldownOnSkillEnd = true;
-            ogpassiveSkill4.canceledFromSprinting = false;
-            ogpassiveSkill4.fullRestockOnAssign = false;
-            ogpassiveSkill4.interruptPriority = InterruptPriority.Any;
-            ogpassiveSkill4.isBullets = true;
-            ogpassiveSkill4.isCombatSkill = false;
-            ogpassiveSkill4.mustKeyPress = false;
-            ogpassiveSkill4.noSprint = true;
-            ogpassiveSkill4.rechargeStock = 1;
-            ogpassiveSkill4.requiredStock = 1;
-            ogpassiveSkill4.shootDelay = 0.3f;
-            ogpassiveSkill4.stockToConsume = 1;
-            ogpassiveSkill4.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/MageBody").GetComponents<GenericSkill>()[1].skillFamily.defaultSkillDef.icon;
-            ogpassiveSkill4.skillDescriptionToken = "The Maniac self destruct his fusion core causing INSANE explosion to enemys near him (may be laggy!)";
-            ogpassiveSkill4.skillName = "nuke";
-            ogpassiveSkill4.skillNameToken = "Fusion core";
-            LoadoutAPI.AddSkillDef(ogpassiveSkill4);
+            SkillDef specialSkillDef = ScriptableObject.CreateInstance<SkillDef>();
+            specialSkillDef.activationState = new SerializableEntityStateType(typeof(nukem.EntityStates.NUKE));
+            specialSkillDef.activationStateMachineName = "Weapon";
+            specialSkillDef.baseMaxStock = 1;
+            specialSkillDef.baseRechargeInterval = 13f;
+            specialSkillDef.beginSkillCooldownOnSkillEnd = true;
+            specialSkillDef.canceledFromSprinting = false;
+            specialSkillDef.fullRestockOnAssign = false;
+            specialSkillDef.interruptPriority = InterruptPriority.Any;
+            specialSkillDef.isBullets = true;
+            specialSkillDef.isCombatSkill = false;
+            specialSkillDef.mustKeyPress = false;
+            specialSkillDef.noSprint = true;
+            specialSkillDef.rechargeStock = 1;
+            specialSkillDef.requiredStock = 1;
+            specialSkillDef.shootDelay = 0.3f;
+            specialSkillDef.stockToConsume = 1;
+            specialSkillDef.icon = Resources.Load<GameObject>("Prefabs/CharacterBodies/MageBody").GetComponents<GenericSkill>()[1].skillFamily.defaultSkillDef.icon;
+            specialSkillDef.skillDescriptionToken = "The Maniac self destruct his fusion core causing INSANE explosion to enemys near him (may be laggy!)";
+            specialSkillDef.skillName = "nuke";
+            specialSkillDef.skillNameToken = "Fusion core";
+            LoadoutAPI.AddSkillDef(specialSkillDef);
 
             SkillFamily specialFamily = skillLocator.special.skillFamily;
             specialFamily.variants[0] = new SkillFamily.Variant
             {
-                skillDef = ogpassiveSkill4,
+                skillDef = specialSkillDef,
                 unlockableName = "",
-                viewableNode = new ViewablesCatalog.Node(ogpassiveSkill4.skillNameToken, false, null)
+                viewableNode = new ViewablesCatalog.Node(specialSkillDef.skillNameToken, false, null)
             };
 
         }
