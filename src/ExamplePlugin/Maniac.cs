@@ -76,26 +76,25 @@ namespace Maniac
             Skills();
 
 
-            CharacterBody component = ManiacBody.GetComponent<CharacterBody>();
-            component.baseDamage = 11f;
-            component.levelDamage = 0.6f;
-            component.baseCrit = 2f;
-            component.levelCrit = 1f;
-            component.baseMaxHealth = 400f;
-            component.levelMaxHealth = 30f;
-            component.baseArmor = 20f;
-            component.baseRegen = 2f;
-            component.levelRegen = 0.4f;
-            component.baseMoveSpeed = 11f;
-            component.baseAttackSpeed = 2f;
-            component.baseJumpPower = 15f;
+            CharacterBody characterBody = ManiacBody.GetComponent<CharacterBody>();
+            characterBody.baseDamage = 11f;
+            characterBody.levelDamage = 0.6f;
+            characterBody.baseCrit = 2f;
+            characterBody.levelCrit = 1f;
+            characterBody.baseMaxHealth = 400f;
+            characterBody.levelMaxHealth = 30f;
+            characterBody.baseArmor = 20f;
+            characterBody.baseRegen = 2f;
+            characterBody.levelRegen = 0.4f;
+            characterBody.baseMoveSpeed = 11f;
+            characterBody.baseAttackSpeed = 2f;
+            characterBody.baseJumpPower = 15f;
 
-            CharacterBody component2 = ManiacBody.GetComponentInChildren<CharacterBody>();
             BodyCatalog.getAdditionalEntries += delegate (List<GameObject> list)
             {
                 list.Add(ManiacBody);
             };
-            component2.baseNameToken = "TheManiac";
+            ManiacBody.GetComponentInChildren<CharacterBody>().baseNameToken = "TheManiac";
 
             SurvivorDef survivorDef = new SurvivorDef
             {
@@ -111,8 +110,8 @@ namespace Maniac
             On.RoR2.BodyCatalog.Init += delegate (On.RoR2.BodyCatalog.orig_Init orig)
     {
         orig();
-        int objectIndex = BodyCatalog.FindBodyIndex("ManiacBody");
-        BodyCatalog.GetBodyPrefab(objectIndex).GetComponent<CharacterBody>().baseNameToken = "The Maniac";
+        int bodyIndex = BodyCatalog.FindBodyIndex("ManiacBody");
+        BodyCatalog.GetBodyPrefab(bodyIndex).GetComponent<CharacterBody>().baseNameToken = "The Maniac";
     };
 
 
