@@ -150,13 +150,10 @@ namespace Maniac
             primarySkillDef.skillNameToken = "Heatray";
             LoadoutAPI.AddSkillDef(primarySkillDef);
 
-            //The gameobject of the prefab you're adding this component to.
-            GameObject characterPrefab = ManiacBody;
-
             //This code changes the skill in the first primary skill slot.
 
 
-            SkillLocator skillLocator = characterPrefab.GetComponent<SkillLocator>();
+            SkillLocator skillLocator = ManiacBody.GetComponent<SkillLocator>();
             SkillFamily primaryFamily = skillLocator.primary.skillFamily;
             primaryFamily.variants[0] = new SkillFamily.Variant
             {
